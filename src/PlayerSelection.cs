@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the player object for the team code held in GameManager._obj.SELECTED_TEAM; objects for
+/// other teams are left as they are.
+/// </summary>
+public class PlayerSelection : MonoBehaviour
+{
+
+    public GameObject[] players;
+
+    void Awake()
+    {
+        // The players array must hold eight entries in this order: IND, PAK, AUS, ENG, NZ, SA, SL,
+        // WI. An unknown code activates nothing.
+        if (GameManager._obj.SELECTED_TEAM == "IND")
+        {
+            players[0].SetActive(true);
+
+        }
+        else if (GameManager._obj.SELECTED_TEAM == "PAK")
+        {
+            players[1].SetActive(true);
+
+        }
+        else if (GameManager._obj.SELECTED_TEAM == "AUS")
+        {
+            players[2].SetActive(true);
+
+        }
+        else if (GameManager._obj.SELECTED_TEAM == "ENG")
+        {
+            players[3].SetActive(true);
+        }
+        else if (GameManager._obj.SELECTED_TEAM == "NZ")
+        {
+            players[4].SetActive(true);
+
+        }
+        else if (GameManager._obj.SELECTED_TEAM == "SA")
+        {
+            players[5].SetActive(true);
+
+        }
+        else if (GameManager._obj.SELECTED_TEAM == "SL")
+        {
+            players[6].SetActive(true);
+
+        }
+        else if (GameManager._obj.SELECTED_TEAM == "WI")
+        {
+            players[7].SetActive(true);
+
+        }
+
+    }
+
+}

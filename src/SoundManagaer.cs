@@ -1,0 +1,140 @@
+using UnityEngine;
+
+public class SoundManagaer : MonoBehaviour
+{
+
+    public static SoundManagaer _obj;
+    public GameObject soundHandler;
+    public AudioSource[] gameSFX;
+    bool isSoundOn;
+
+    /// <summary>
+    /// Keeps one instance across scenes; a later copy destroys its own GameObject.
+    /// </summary>
+    void Awake()
+    {
+        if (_obj)
+        {
+            Destroy(gameObject);
+        }
+        else
+        {
+            _obj = this;
+            DontDestroyOnLoad(this);
+        }
+
+        // The "musicOn" key stores 0 for sound on and 1 for off, so a missing key means on.
+        if (PlayerPrefs.GetInt("musicOn") == 0)
+        {
+            isSoundOn = true;
+        }
+
+    }
+
+    /// <summary>
+    /// Flips the stored "musicOn" value and isSoundOn together, then refreshes the button and
+    /// mutes.
+    /// </summary>
+    public void soundOnOff()
+    {
+
+        if (PlayerPrefs.GetInt("musicOn") == 0)
+        {
+            PlayerPrefs.SetInt("musicOn", 1);
+            isSoundOn = false;
+
+        }
+        else
+        {
+            PlayerPrefs.SetInt("musicOn", 0);
+            isSoundOn = true;
+
+        }
+        toggleSoundButton();
+    }
+
+    void EnableSoundHandler()
+    {
+        toggleSoundButton();
+    }
+
+    /// <summary>
+    /// Child 0 of soundHandler is the "on" icon and child 1 the "off" icon. Muting only happens
+    /// when soundHandler is set.
+    /// </summary>
+    public void toggleSoundButton()
+    {
+        if (soundHandler != null)
+        {
+
+            if (isSoundOn)
+            {
+                soundHandler.transform.GetChild(0).gameObject.SetActive(true);
+                soundHandler.transform.GetChild(1).gameObject.SetActive(false);
+
+            }
+            else
+            {
+                soundHandler.transform.GetChild(0).gameObject.SetActive(false);
+                soundHandler.transform.GetChild(1).gameObject.SetActive(true);
+            }
+
+            for (int i = 0; i < gameSFX.Length; i++)
+            {
+                gameSFX[i].mute = !isSoundOn;
+            }
+        }
+
+    }
+
+    /// <summary>
+    /// gameSFX indices are fixed: 0 intro, 1 game over, 2 ball hit, 3 and 4 bowled, 5 six, 6
+    /// milestone, 7 crowd; at least eight sources are required.
+    /// </summary>
+    public void StopAllSounds()
+    {
+        for (int i = 0; i < gameSFX.Length; i++)
+        {
+            gameSFX[i].Stop();
+        }
+    }
+
+    public void StopIntroMusic()
+    {
+        gameSFX[0].Stop();
+    }
+    public void PlayIntroMusic()
+    {
+        gameSFX[0].Play();
+    }
+    public void StopGameOverMusic()
+    {
+        gameSFX[1].Stop();
+    }
+    public void PlayGameOverMusic()
+    {
+        gameSFX[1].Play();
+    }
+    public void PlayBallHitSound()
+    {
+        gameSFX[2].Play();
+    }
+    public void PlayBowledSound()
+    {
+        gameSFX[3].Play();
+        gameSFX[4].Play();
+    }
+    public void PlaySixHitSound()
+    {
+        gameSFX[5].Play();
+    }
+    public void PlayMileStoneSound()
+    {
+        gameSFX[6].Play();
+    }
+    public void PlayCrowdSound()
+    {
+
+        gameSFX[7].Play();
+    }
+}
