@@ -112,6 +112,8 @@ public class GameManager : MonoBehaviour {
 	
 	public void ACH_SingleWicketScore(int score)
 	{
+		if(score > 99 && score <= 105)
+			ThirdParties.i.ReportAchievements("ACHIEVEMENT_ID_SINGLE_WICKET_CENTURY","Century on a Single Wicket",40);
 	}
 	
 	public void ACH_GameScore()

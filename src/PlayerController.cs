@@ -804,5 +804,6 @@ public class PlayerController : MonoBehaviour {
 
 	public void ShowFireWorks()
 	{
+		Instantiate (Fireworks [Random.Range (0, Fireworks.Length)], fireworksContaner.transform.position, Quaternion.identity);
 	}
 }

@@ -15,6 +15,7 @@ public class RegesterUserScreen : MonoBehaviour
 	private string m_uID ;
 	public string m_userName;
 	public string link_register_user;
+	public string link_badwords = "http://www.wordfilter.example/0mobile/badwords/bn.json";
 	public string link_update_score;
 	public GameObject  EditButn;
 	public GameObject WelcomeText, btn_leaderborad;
@@ -111,7 +112,7 @@ public class RegesterUserScreen : MonoBehaviour
 	}
     IEnumerator GetBadwordsList()
     {
-        WWW _www = new WWW("http://www.wordfilter.example/0mobile/badwords/bn.json");
+        WWW _www = new WWW(link_badwords);
         yield return _www;
         if (_www.error != null)
         {

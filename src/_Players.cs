@@ -1,0 +1,5 @@
+public class _Players {
+
+	// Wickets that a bowled ball takes.
+	public static int BOWLER = 1;
+}
