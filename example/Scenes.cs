@@ -189,15 +189,15 @@ public static class Scenes
 		Go("SIX_TXT", null, 0, 0, typeof(Animator));
 		Go("FOUR_TXT", null, 0, 0, typeof(Animator));
 		Go("FireworksPosition", null, 0, 3);
-		// The zones stand in a column at the right edge of the screen, where the hit ball arrives:
-		// sixes fly over 0.8, the three window's shots land in Four or Three, the two window's in
-		// Two or One. The hand stands where the lower threes pass.
+		// The zones stand in a column at the right edge of the screen, where every hit ball arrives on
+		// the same frame: the six window's shots fly over 0.895, the three window's land in Four or
+		// Three, the two window's under -1.385 in Two or One. The hand stands where some threes pass.
 		var runs = Go("Runs_container");
-		Zone("Six", runs.transform, 0, 6.4f, 1, 11.2f);
-		Zone("Four", runs.transform, 0, 0.25f, 1, 1.1f);
-		Zone("Three", runs.transform, 0, -0.9f, 1, 1.2f);
-		Zone("Two", runs.transform, 0, -2.25f, 1, 1.5f);
-		Zone("One", runs.transform, 0, -7.5f, 1, 9);
+		Zone("Six", runs.transform, 0, 6.4475f, 1, 11.105f);
+		Zone("Four", runs.transform, 0, 0.2975f, 1, 1.195f);
+		Zone("Three", runs.transform, 0, -0.8425f, 1, 1.085f);
+		Zone("Two", runs.transform, 0, -1.9425f, 1, 1.115f);
+		Zone("One", runs.transform, 0, -7.25f, 1, 9.5f);
 		var arrow = Go("arrow", null, 0, -0.4f);
 		var hand = Go("Wicket_hand", arrow.transform, 0, 0, typeof(Animator));
 		Go("Hand", hand.transform, 0, 0, typeof(RotateHand), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>().size = new Vector2(0.6f, 1.2f);
@@ -207,7 +207,7 @@ public static class Scenes
 		bowl.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
 		bowl.GetComponent<Rigidbody2D>().isKinematic = true;
 		var bat = Prefab("BallHit", typeof(BallhitController), typeof(Rigidbody2D), typeof(BoxCollider2D));
-		bat.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
+		bat.GetComponent<BoxCollider2D>().size = new Vector2(0.002f, 0.002f);
 		Inactive(Go("Trail", bat.transform));
 
 		var players = Go("Players", null, 0, 0, typeof(PlayerSelection));

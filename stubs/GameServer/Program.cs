@@ -96,7 +96,7 @@ public static class Server
 			{
 				string team = Text(body, "team");
 				if (teams.ContainsKey(team) && int.TryParse(Text(body, "score"), out int score)) teams[team] += score;
-				return Results.Json(teams.OrderByDescending(t => t.Value).Select(t => new { Team = t.Key, Score = t.Value }));
+				return Results.Json(teams.OrderByDescending(t => t.Value).Select(t => new { Team = t.Key, Score = t.Value }), new JsonSerializerOptions());
 			}
 		});
 		return app;

@@ -208,7 +208,7 @@ namespace UnityEngine
 				{
 					var a = boxes[i]; var b = boxes[j];
 					if (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null) continue;
-					if (!a.Overlaps(b)) continue;
+					if (!a.enabled || !b.enabled || !a.Overlaps(b)) continue;
 					now.Add((a, b));
 					if (touching.Contains((a, b))) continue;
 					foreach (var mb in a.gameObject.comps.OfType<MonoBehaviour>().ToList()) Send(mb, "OnTriggerEnter2D", b);
