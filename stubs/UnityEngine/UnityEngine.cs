@@ -34,9 +34,11 @@ namespace UnityEngine
 		/// <summary>Clears every object, timer, key and setting, as a new start of the game.</summary>
 		public static void Reset()
 		{
+			foreach (var o in objects) { o.destroyed = true; o.comps.ForEach(c => c.destroyed = true); }
 			objects.Clear(); timers.Clear(); routines.Clear(); toDestroy.Clear(); touching.Clear(); down.Clear();
 			DG.Tweening.Tween.all.Clear();
 			pendingScene = null; building = false;
+			Screen.width = 1280; Screen.height = 720;
 			Time.timeScale = 1; Time.time = 0; Time.frameCount = 0; AudioListener.pause = false;
 			Application.loadedLevelName = ""; Application.offline = false; Application.quitRequested = false;
 			PlayerPrefs.store = null; SystemInfo.id = null; Social.reported.Clear();

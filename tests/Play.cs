@@ -1,0 +1,85 @@
+/*
+ * Test helper: a new player's phone (a fresh data folder) running the example's Host against the
+ * server stand-in started in-process on a free loopback port, with the console captured.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.AspNetCore.Builder;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Play : IDisposable
+{
+	public readonly Host Host;
+	public readonly string Data, Server;
+	readonly WebApplication app;
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	/// <summary>Starts the game on MenuScene; a later run of the same phone and server passes the earlier Play.</summary>
+	public Play(int seed = 1, bool offline = false, Play phoneOf = null)
+	{
+		Data = phoneOf?.Data ?? Directory.CreateTempSubdirectory("phone").FullName;
+		if (phoneOf == null)
+		{
+			app = GameServer.Server.Create("http://127.0.0.1:0");
+			app.StartAsync().Wait();
+			Server = app.Urls.First();
+		}
+		else Server = phoneOf.Server;
+		Console.SetOut(output);
+		Host = new Host(Server, seed, Data);
+		if (offline) Host.Run("offline");
+		Host.Start();
+	}
+
+	public string Output => output.ToString();
+
+	/// <summary>Runs the command lines and gives what they printed.</summary>
+	public string Run(params string[] lines)
+	{
+		int from = output.GetStringBuilder().Length;
+		foreach (var line in lines) Host.Run(line);
+		return output.ToString().Substring(from);
+	}
+
+	public static string TextOf(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+
+	/// <summary>From the menu through team and match selection into the team's scene, with the first tap made.</summary>
+	public string StartMatch(string team = "IND", int wickets = 1) =>
+		Run("wait 5", "call ButtonHandler PlayBtn", "wait 1", "call ButtonHandler SelectTeam " + team, "wait 1",
+			"call ButtonHandler PlayGame " + wickets, "wait 1", "tap");
+
+	// Each ball's windows from PlayerController.SetUpperAndLowerBound: six max, six min = three max,
+	// three min = two max, two min.
+	static readonly float[][] windows = { null, new[] { 1.3f, 0.5f, 0.1f, -0.8f }, new[] { 2.3f, 1.5f, 1.1f, 0.4f }, new[] { 2.25f, 1.45f, 1.05f, -0.15f } };
+	static readonly FieldInfo bowled = typeof(PlayerController).GetField("ballInstance_Bowl", BindingFlags.NonPublic | BindingFlags.Instance);
+
+	/// <summary>Waits for the next bowled ball and taps in its window: 0 six, 1 three, 2 two; then waits for the outcome.</summary>
+	public string Shot(int window)
+	{
+		int from = output.GetStringBuilder().Length;
+		for (int n = 0; n < 600; n++)
+		{
+			var ball = (GameObject)bowled.GetValue(PlayerController._obj);
+			var w = windows[Math.Min(GameManager._obj.BALL_NUMBER, 3)];
+			if (ball && ball.transform.position.x <= w[window] && ball.transform.position.x > w[window + 1])
+			{
+				Run("tap", "wait 2");
+				return output.ToString().Substring(from);
+			}
+			Host.Run("frames 1");
+		}
+		throw new Exception("no ball came");
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		if (app != null) app.StopAsync().Wait();
+	}
+}
