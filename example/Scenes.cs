@@ -191,16 +191,16 @@ public static class Scenes
 		Go("FireworksPosition", null, 0, 3);
 		// The zones stand in a column at the right edge of the screen, where every hit ball arrives on
 		// the same frame: the six window's shots fly over 0.895, the three window's land in Four or
-		// Three, the two window's under -1.385 in Two or One. The hand stands where some threes pass.
+		// Three, the two window's under -1.385 in Two or One. The hand stands where the highest threes pass.
 		var runs = Go("Runs_container");
 		Zone("Six", runs.transform, 0, 6.4475f, 1, 11.105f);
 		Zone("Four", runs.transform, 0, 0.2975f, 1, 1.195f);
 		Zone("Three", runs.transform, 0, -0.8425f, 1, 1.085f);
 		Zone("Two", runs.transform, 0, -1.9425f, 1, 1.115f);
 		Zone("One", runs.transform, 0, -7.25f, 1, 9.5f);
-		var arrow = Go("arrow", null, 0, -0.4f);
+		var arrow = Go("arrow", null, 0, 0.25f);
 		var hand = Go("Wicket_hand", arrow.transform, 0, 0, typeof(Animator));
-		Go("Hand", hand.transform, 0, 0, typeof(RotateHand), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>().size = new Vector2(0.6f, 1.2f);
+		Go("Hand", hand.transform, 0, 0, typeof(RotateHand), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>().size = new Vector2(0.6f, 0.5f);
 		Zone("Stumps", null, -4.9f, -2.75f, 0.8f, 2.5f);
 
 		var bowl = Prefab("Ball", typeof(BallController), typeof(BoxCollider2D), typeof(Rigidbody2D));

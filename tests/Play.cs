@@ -47,6 +47,14 @@ public sealed class Play : IDisposable
 		return output.ToString().Substring(from);
 	}
 
+	/// <summary>Runs a call into the game and gives what it printed.</summary>
+	public string Do(Action action)
+	{
+		int from = output.GetStringBuilder().Length;
+		action();
+		return output.ToString().Substring(from);
+	}
+
 	public static string TextOf(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
 
 	/// <summary>From the menu through team and match selection into the team's scene, with the first tap made.</summary>
