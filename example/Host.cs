@@ -29,8 +29,8 @@ public class Host
 	/// <summary>Runs one command line; false once the game has quit or the player asked to stop.</summary>
 	public bool Run(string line)
 	{
-		var words = line.Trim().Split(' ', 2);
-		string command = words[0], rest = words.Length > 1 ? words[1].Trim() : "";
+		var words = line.TrimStart().Split(' ', 2);
+		string command = words[0].TrimEnd(), text = words.Length > 1 ? words[1] : "", rest = text.Trim();
 		switch (command)
 		{
 			case "": break;
@@ -50,7 +50,7 @@ public class Host
 				var box = Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<InputBox>()).FirstOrDefault(b => b != null);
 				if (box == null) { Console.WriteLine("no name box"); break; }
 				var field = box.ipText.GetComponent<InputField>();
-				field.text = rest;
+				field.text = text;
 				box.onClickedInputBox(field);
 				Frames(1);
 				break;

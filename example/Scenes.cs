@@ -289,7 +289,7 @@ public static class Scenes
 			team.TeamNameText.Add(Label("TeamScore" + (n + 1), slot));
 		}
 		team.yourScorePopup = (RectTransform)Ui("YourScorePopup", team.transform).transform;
-		team.yourScore = Label("YourScore", team.yourScorePopup);
+		team.yourScore = Label("YourTeamScore", team.yourScorePopup);
 		team.miLogo = Art("IND"); team.cskLogo = Art("AUS"); team.kkrLogo = Art("SA"); team.rrLogo = Art("NZ");
 		team.ddLogo = Art("PAK"); team.rcbLogo = Art("SL"); team.kxpLogo = Art("WI"); team.srhLogo = Art("ENG");
 		data.teamLeaderboard = team.transform;

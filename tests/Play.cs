@@ -20,17 +20,17 @@ public sealed class Play : IDisposable
 	readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
 
-	/// <summary>Starts the game on MenuScene; a later run of the same phone and server passes the earlier Play.</summary>
-	public Play(int seed = 1, bool offline = false, Play phoneOf = null)
+	/// <summary>Starts the game on MenuScene; a later run of the same phone passes the earlier Play, another phone on the same server passes serverOf.</summary>
+	public Play(int seed = 1, bool offline = false, Play phoneOf = null, Play serverOf = null)
 	{
 		Data = phoneOf?.Data ?? Directory.CreateTempSubdirectory("phone").FullName;
-		if (phoneOf == null)
+		Server = (phoneOf ?? serverOf)?.Server;
+		if (Server == null)
 		{
 			app = GameServer.Server.Create("http://127.0.0.1:0");
 			app.StartAsync().Wait();
 			Server = app.Urls.First();
 		}
-		else Server = phoneOf.Server;
 		Console.SetOut(output);
 		Host = new Host(Server, seed, Data);
 		if (offline) Host.Run("offline");
@@ -61,6 +61,14 @@ public sealed class Play : IDisposable
 	public string StartMatch(string team = "IND", int wickets = 1) =>
 		Run("wait 5", "call ButtonHandler PlayBtn", "wait 1", "call ButtonHandler SelectTeam " + team, "wait 1",
 			"call ButtonHandler PlayGame " + wickets, "wait 1", "tap");
+
+	/// <summary>A match of one wicket with one six, then the save-me screen skipped.</summary>
+	public string SixThenOut(string team = "IND")
+	{
+		StartMatch(team);
+		Shot(0);
+		return Run("wait 8", "call InstallApp SkipInstallation", "wait 2");
+	}
 
 	// Each ball's windows from PlayerController.SetUpperAndLowerBound: six max, six min = three max,
 	// three min = two max, two min.
