@@ -46,10 +46,29 @@ public class MatchTests
 		Assert.Equal(6, PlayerPrefs.GetInt("wickets_5"));
 		p.Shot(2);
 		Assert.InRange(Score, 7, 8);
-		Assert.True(Active("ScoreBoard") || Score < 10);
 		p.Run("wait 4");
 		Assert.Equal("wickets left : 4", Play.TextOf("WicketsLeftText"));
 		Assert.Contains("[sound] bowled", p.Output);
+	}
+
+	[Fact]
+	public void ScoreBoardShowsEveryTenRunsAndFireworksEveryFifty()
+	{
+		using var p = new Play();
+		p.StartMatch("IND", 5);
+		p.Do(() => PlayerController._obj.UpdateScore(8, 0));
+		p.Run("wait 3");
+		Assert.False(Active("ScoreBoard"));
+		Assert.DoesNotContain("[sound] milestone", p.Do(() => PlayerController._obj.UpdateScore(3, 0)));
+		Assert.True(Active("ScoreBoard"));
+		Assert.Equal(new[] { "d1", "d1" }, new[] { 0, 1 }.Select(n => GameObject.Find("Digit" + n).GetComponentsInChildren<Transform>().Last().name));
+		Assert.False(Active("SlideBanner"));
+		p.Run("wait 2.5");
+		Assert.False(Active("ScoreBoard"));
+		p.Do(() => PlayerController._obj.UpdateScore(38, 0));
+		var o = p.Do(() => PlayerController._obj.UpdateScore(2, 0));
+		Assert.Contains("[sound] milestone", o);
+		Assert.NotNull(GameObject.Find("Fireworks1(Clone)") ?? GameObject.Find("Fireworks2(Clone)"));
 	}
 
 	[Fact]
@@ -77,9 +96,11 @@ public class MatchTests
 	{
 		using var p = new Play();
 		p.StartMatch("IND", 3);
+		PlayerController._obj.TOTAL_SIX_COUNT = 22;
 		p.Shot(0); p.Shot(0);
 		var o = p.Shot(0);
 		Assert.Contains("[social] achievement ACHIEVEMENT_ID_HATTRICK_SIXES", o);
+		Assert.Contains("[social] achievement ACHIEVEMENT_ID_25_SIXES", o);
 		Assert.Contains("[social] score 18 LEADERBOARD_ID_3_WICKETS", o);
 	}
 

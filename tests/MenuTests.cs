@@ -78,7 +78,7 @@ public class MenuTests
 		Assert.Equal("Welcome Darn Fan", Play.TextOf("WelcomeText"));
 		Assert.NotNull(GameObject.Find("LeaderboardButton"));
 		next.Run("call RegesterUserScreen EditName");
-		Assert.Equal(Vector2.zero, ((RectTransform)GameObject.Find("EnterName").transform).anchoredPosition);
+		Assert.Equal(new Vector2(0, 0), ((RectTransform)GameObject.Find("EnterName").transform).anchoredPosition);
 	}
 
 	[Fact]

@@ -93,9 +93,11 @@ public sealed class Play : IDisposable
 		throw new Exception("no ball came");
 	}
 
+	/// <summary>Stops the server; a script that threw during the test fails it.</summary>
 	public void Dispose()
 	{
 		Console.SetOut(console);
 		if (app != null) app.StopAsync().Wait();
+		Assert.DoesNotContain("[exception]", Output);
 	}
 }

@@ -32,6 +32,5 @@ namespace SimpleJSON
 		public bool AsBool => bool.TryParse(Value, out var b) ? b : AsInt != 0;
 
 		public static explicit operator string(JSONNode node) => node.Value;
-		public override string ToString() => e?.GetRawText() ?? "";
 	}
 }

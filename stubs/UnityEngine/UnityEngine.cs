@@ -429,7 +429,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static bool GetKeyDown(KeyCode key) => Engine.down.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => false;
+		public static bool GetKeyUp(KeyCode key) => Engine.down.Contains(key);
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
@@ -490,7 +490,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { S.Ints[key] = value; Save(); }
 		public static void SetFloat(string key, float value) { S.Floats[key] = value; Save(); }
 		public static void SetString(string key, string value) { S.Strings[key] = value; Save(); }
-		public static void DeleteAll() { store = new Store(); Save(); }
 	}
 
 	public static class Random
@@ -513,9 +512,7 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero => new Vector2(0, 0);
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
 		public static bool operator ==(Vector2 a, Vector2 b) => (a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) < 9.99999944E-11f;
 		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
@@ -530,7 +527,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -577,11 +573,10 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public bool playing = true;
 		public void SetBool(string name, bool value) => bools[name] = value;
 		public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-		public void StartPlayback() => playing = false;
-		public void StopPlayback() => playing = true;
+		public void StartPlayback() { }
+		public void StopPlayback() { }
 		internal override Component CloneFor(GameObject go)
 		{
 			var a = (Animator)base.CloneFor(go);
