@@ -16,10 +16,14 @@ public class TweenX : MonoBehaviour {
 	}
 	
 	public void PlayForward () {
-		transform.DOMoveX(to, duration).SetEase(Ease.OutBack);
+		Move(to, Ease.OutBack);
 	}
 	
 	public void ReverseTweenX () {
-		transform.DOMoveX(from, duration).SetEase(Ease.InBack);
+		Move(from, Ease.InBack);
+	}
+	
+	protected virtual void Move (float value, Ease ease) {
+		transform.DOMoveX(value, duration).SetEase(ease);
 	}
 }

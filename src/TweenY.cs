@@ -1,25 +1,15 @@
-using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Slides its object along y between from and to: forward when enabled or on PlayForward, back on
-/// ReverseTweenY.
+/// Slides its object along y between from and to, as TweenX does along x.
 /// </summary>
-public class TweenY : MonoBehaviour {
-	
-	public float from;
-	public float to;
-	public float duration = 0.5f;
-	
-	void OnEnable () {
-		PlayForward();
-	}
-	
-	public void PlayForward () {
-		transform.DOMoveY(to, duration).SetEase(Ease.OutBack);
-	}
+public class TweenY : TweenX {
 	
 	public void ReverseTweenY () {
-		transform.DOMoveY(from, duration).SetEase(Ease.InBack);
+		ReverseTweenX();
+	}
+	
+	protected override void Move (float value, Ease ease) {
+		transform.DOMoveY(value, duration).SetEase(ease);
 	}
 }
