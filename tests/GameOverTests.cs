@@ -123,5 +123,8 @@ public class GameOverTests
 		var o = p.StartMatch();
 		Assert.Contains("[ad] interstitial loaded", o);
 		Assert.Contains("[ad] interstitial shown", p.Run("wait 6", "back", "wait 1"));
+		ThirdParties.i.isFullscreenAdActive = 0;
+		p.Run("call ButtonHandler Replay", "wait 1");
+		Assert.DoesNotContain("interstitial shown", p.Run("call ButtonHandler PlayGame 1", "wait 1", "tap", "wait 6", "back", "wait 1"));
 	}
 }

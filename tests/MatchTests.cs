@@ -190,6 +190,20 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void SaveMeNeedsTheConnectionAndItsSwitch()
+	{
+		using var p = new Play(offline: true);
+		p.StartMatch();
+		p.Run("wait 6");
+		Assert.Equal("GameOverScene", Application.loadedLevelName);
+		p.Run("online", "call ButtonHandler MainMenu", "wait 1");
+		ThirdParties.i.isSaveMeOn = 0;
+		p.StartMatch();
+		p.Run("wait 6");
+		Assert.Equal("GameOverScene", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void InstallOfferOpensTheStoreAndGivesTheWicketOnceInstalled()
 	{
 		using var p = new Play();

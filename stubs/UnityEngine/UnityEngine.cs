@@ -77,7 +77,7 @@ namespace UnityEngine
 			foreach (var t in timers.ToList())
 			{
 				if (!timers.Contains(t)) continue;
-				if (t.owner != null && (t.owner.destroyed || !t.owner.gameObject.activeInHierarchy)) continue;
+				if (t.owner is not null && (t.owner.destroyed || !t.owner.gameObject.activeInHierarchy)) continue;
 				t.left -= t.scaled ? dt : Time.deltaTime;
 				if (t.left > 0) continue;
 				if (t.repeat > 0) t.left += t.repeat; else timers.Remove(t);
