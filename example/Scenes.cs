@@ -46,15 +46,14 @@ public static class Scenes
 
 	static GameObject Inactive(GameObject go) { go.SetActive(false); return go; }
 
-	static T Tween<T>(GameObject go, float from, float to, bool enabled) where T : MonoBehaviour
+	static void Tween<T>(GameObject go, float from, float to, bool enabled) where T : TweenX
 	{
 		var tween = go.AddComponent<T>();
-		typeof(T).GetField("from").SetValue(tween, from);
-		typeof(T).GetField("to").SetValue(tween, to);
+		tween.from = from;
+		tween.to = to;
 		tween.enabled = enabled;
 		var p = go.transform.position;
 		go.transform.position = typeof(T) == typeof(TweenX) ? new Vector3(from, p.y, 0) : new Vector3(p.x, from, 0);
-		return tween;
 	}
 
 	static GameObject SoundButton()
