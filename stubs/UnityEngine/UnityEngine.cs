@@ -176,8 +176,8 @@ namespace UnityEngine
 			foreach (var comp in go.comps) comp.destroyed = true;
 			go.transform.parent?.children.Remove(go.transform);
 			objects.Remove(go);
-			timers.RemoveAll(t => t.owner != null && t.owner.gameObject == go);
-			routines.RemoveAll(r => r.owner.gameObject == go);
+			timers.RemoveAll(t => t.owner is not null && ReferenceEquals(t.owner.gameObject, go));
+			routines.RemoveAll(r => ReferenceEquals(r.owner.gameObject, go));
 		}
 
 		internal static GameObject Clone(GameObject original, Transform parent)
@@ -203,7 +203,7 @@ namespace UnityEngine
 				rb.velocity = new Vector2(rb.velocity.x, rb.velocity.y - 9.81f * rb.gravityScale * dt);
 				go.transform.position += (Vector3)(rb.velocity * dt);
 			}
-			var boxes = live.SelectMany(o => o.comps.OfType<BoxCollider2D>()).Where(b => b.enabled).ToList();
+			var boxes = live.SelectMany(o => o.comps.OfType<BoxCollider2D>()).ToList();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
