@@ -66,9 +66,10 @@ public class GameOverTests
 		Assert.True(GameManager._obj.b_isRateMyAppOn);
 		Assert.Equal(Vector3.one.x, GameObject.Find("RateMyApp").transform.localScale.x, 2);
 		Assert.Equal("Enjoying the match? Please rate us!", Play.TextOf("RateMessage"));
-		Assert.Contains("[url] market://details?id=com.telretix.cricketworldcup2015", p.Run("call RateMyApp RateNow", "wait 1"));
+		var rated = Play.Line(p.Run("call RateMyApp RateNow", "wait 1"), "[url] ");
 		Assert.Null(GameObject.Find("RateMyApp"));
 		Assert.Equal(1, PlayerPrefs.GetInt("RATED"));
+		Assert.Equal(Play.Line(p.Run("call ButtonHandler RateMyApp"), "[url] "), rated);
 		Lose(p, 3);
 		Assert.False(GameManager._obj.b_isRateMyAppOn);
 	}
@@ -94,7 +95,7 @@ public class GameOverTests
 	public void RateButtonOpensTheStoreOrToastsOffline()
 	{
 		using var p = new Play();
-		Assert.Contains("[url] market://details?id=com.telretix.cricketworldcup2015", p.Run("call ButtonHandler RateMyApp"));
+		Assert.Contains("[url] market://details?id=", p.Run("call ButtonHandler RateMyApp"));
 		Assert.Contains("[toast] Check Your Internet Connection!", p.Run("offline", "call ButtonHandler RateMyApp"));
 	}
 

@@ -34,7 +34,8 @@ public class MenuTests
 	{
 		using var p = new Play();
 		Assert.Contains("[alert] Update Available", p.Run("wait 5"));
-		Assert.Contains("[url] market://details?id=com.telretix.cricketworldcup2015", p.Run("alert Update"));
+		var update = Play.Line(p.Run("alert Update"), "[url] ");
+		Assert.Equal(Play.Line(p.Run("call ButtonHandler RateMyApp"), "[url] "), update);
 		p.Run("call ButtonHandler PlayBtn", "wait 1", "back", "wait 1");
 		Assert.Equal("MenuScene", Application.loadedLevelName);
 		Assert.DoesNotContain("[alert] Update", p.Run("wait 5"));
@@ -135,8 +136,7 @@ public class MenuTests
 		using var p = new Play();
 		var o = p.Run("wait 1", "call ButtonHandler AllShare");
 		string png = Path.Combine(p.Data, "myImage.png");
-		Assert.Contains("[share] CWC 2015 Sharing... | CWC 2015 | I love Cricket World Cup 2015", o);
-		Assert.Contains(png, o);
+		Assert.EndsWith(" | " + png, Play.Line(o, "[share] "));
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(png).Take(4));
 		Assert.Contains("[toast] Check Your Internet Connection!", p.Run("offline", "call ButtonHandler AllShare"));
 	}

@@ -55,6 +55,9 @@ public sealed class Play : IDisposable
 		return output.ToString().Substring(from);
 	}
 
+	/// <summary>The one line of what a run printed that starts with the tag.</summary>
+	public static string Line(string printed, string tag) => printed.Split('\n').Single(l => l.StartsWith(tag)).TrimEnd('\r');
+
 	public static string TextOf(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
 
 	/// <summary>From the menu through team and match selection into the team's scene, with the first tap made.</summary>
