@@ -131,7 +131,7 @@ public class ButtonHandler : MonoBehaviour {
 		Invoke("Deactive_TeamSelection", 0.4f);
 		Invoke("EnableSelectMatchText", 0.5f);
 		b_IsTeamSelected = true;
-		GameManager._obj.SELECTED_TEAM = TeamSelected;
+		TeamSelected = GameManager._obj.SELECTED_TEAM;
 		wicket_1.GetComponent<TweenY>().PlayForward();
 		wicket_3.GetComponent<TweenY>().PlayForward();
 		wicket_5.GetComponent<TweenY>().PlayForward();

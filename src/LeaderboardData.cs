@@ -158,20 +158,20 @@ public class LeaderboardData : MonoBehaviour
 		}
 	}
 
-	void SetGridSize()
+	void SetGridSize(int level)
 	{
 		int m_count =0;
 
 
-		if(GameManager._obj.WICKETS_SELECTED == 1)
+		if(level == 1)
 		{
 			m_count = m_LeaderboardData_1.Count;
 		}
-		else if(GameManager._obj.WICKETS_SELECTED == 3)
+		else if(level == 3)
 		{
 			m_count = m_LeaderboardData_3.Count;
 		}
-		else if(GameManager._obj.WICKETS_SELECTED == 5)
+		else if(level == 5)
 		{
 			m_count = m_LeaderboardData_5.Count;
 		}
@@ -185,6 +185,11 @@ public class LeaderboardData : MonoBehaviour
 				tempmenuStrip.transform.localScale = new Vector3(1, 1, 1);
 				LeaderboardStripArray.Add(tempmenuStrip);
 			}
+		}
+		// Only the strips of this level's entries show; the others hold another level's rows.
+		for (int i = 0; i < LeaderboardStripArray.Count; i++)
+		{
+			LeaderboardStripArray[i].SetActive(i < m_count);
 		}
 
 		RectTransform gridRect = transform.GetComponent<RectTransform>();
@@ -251,7 +256,7 @@ public class LeaderboardData : MonoBehaviour
 
 	public void SetLeaderboardData(List<SetLeaderboradData> m_LeaderboardData,int level)
 	{
-		SetGridSize();
+		SetGridSize(level);
 
 		for (int i = 0; i < m_LeaderboardData.Count; i++)
 		{
@@ -281,9 +286,9 @@ public class LeaderboardData : MonoBehaviour
             balls = rank_1_wicket.m_myBalls;
 
             float oldScore = PlayerPrefs.GetFloat("BEST_SCORE_1");
-            if (float.Parse(score) > oldScore)
+            if (float.TryParse(score, out float newScore) && newScore > oldScore)
             {
-                PlayerPrefs.SetFloat("BEST_SCORE_1", float.Parse(score));
+                PlayerPrefs.SetFloat("BEST_SCORE_1", newScore);
             }
         }
 
@@ -294,9 +299,9 @@ public class LeaderboardData : MonoBehaviour
             balls = rank_3_wicket.m_myBalls;
 
             float oldScore = PlayerPrefs.GetFloat("BEST_SCORE_3");
-            if (float.Parse(score) > oldScore)
+            if (float.TryParse(score, out float newScore) && newScore > oldScore)
             {
-                PlayerPrefs.SetFloat("BEST_SCORE_3", float.Parse(score));
+                PlayerPrefs.SetFloat("BEST_SCORE_3", newScore);
             }
         }
         else if (level == 5)
@@ -306,9 +311,9 @@ public class LeaderboardData : MonoBehaviour
             balls = rank_5_wicket.m_myBalls;
 
             float oldScore = PlayerPrefs.GetFloat("BEST_SCORE_5");
-            if (float.Parse(score) > oldScore)
+            if (float.TryParse(score, out float newScore) && newScore > oldScore)
             {
-                PlayerPrefs.SetFloat("BEST_SCORE_5", float.Parse(score));
+                PlayerPrefs.SetFloat("BEST_SCORE_5", newScore);
             }
         }
 
@@ -362,7 +367,7 @@ public class LeaderboardData : MonoBehaviour
 		jsonString.AddField("uid", m_uID);
 		jsonString.AddField("pName", m_userName);
 		Debug.Log(filterStr + "jsonString--------register  : " + jsonString.ToString());
-		byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString());
+		byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString());
 		var request = new WWW(link_register_user, pData);
 
 		yield return request;
@@ -425,7 +430,7 @@ public class LeaderboardData : MonoBehaviour
 		
 
 		Debug.Log(filterStr + "  link_update_score jsonString: " + jsonString);
-		byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString());
+		byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString());
 		var request = new WWW(link_update_score, pData);
 
 		yield return request;
@@ -470,7 +475,7 @@ public class LeaderboardData : MonoBehaviour
 		jsonString.AddField("level", Level);
 
 		Debug.Log(filterStr + "   link_get_leaderboard jsonString: " + jsonString);
-		byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString());
+		byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString());
 		var request = new WWW(link_get_leaderboard, pData);
 
 		yield return request;
@@ -539,9 +544,9 @@ public class LeaderboardData : MonoBehaviour
 					rank_1_wicket.m_myScore = jd["data"]["position"][0]["highscore"].Value;
                     rank_1_wicket.m_myBalls = jd["data"]["position"][0]["balls"].Value;
 
-					if (int.Parse(rank_1_wicket.m_myScore) > PlayerPrefs.GetInt("wickets_1"))
+					if (float.TryParse(rank_1_wicket.m_myScore, out float best) && best > PlayerPrefs.GetInt("wickets_1"))
 					{
-						PlayerPrefs.SetInt("wickets_1", int.Parse(rank_1_wicket.m_myScore));
+						PlayerPrefs.SetInt("wickets_1", (int)best);
 					}
 				}
 				else if (Level == 3)
@@ -551,9 +556,9 @@ public class LeaderboardData : MonoBehaviour
 					rank_3_wicket.m_myScore = jd["data"]["position"][0]["highscore"].Value;
                     rank_3_wicket.m_myBalls = jd["data"]["position"][0]["balls"].Value;
 
-					if (int.Parse(rank_3_wicket.m_myScore) > PlayerPrefs.GetInt("wickets_3"))
+					if (float.TryParse(rank_3_wicket.m_myScore, out float best) && best > PlayerPrefs.GetInt("wickets_3"))
 					{
-						PlayerPrefs.SetInt("wickets_3", int.Parse(rank_3_wicket.m_myScore));
+						PlayerPrefs.SetInt("wickets_3", (int)best);
 					}
 				}
 				else if (Level == 5)
@@ -563,9 +568,9 @@ public class LeaderboardData : MonoBehaviour
 					rank_5_wicket.m_myScore = jd["data"]["position"][0]["highscore"].Value;
                     rank_5_wicket.m_myBalls = jd["data"]["position"][0]["balls"].Value;
 
-					if (int.Parse(rank_5_wicket.m_myScore) > PlayerPrefs.GetInt("wickets_5"))
+					if (float.TryParse(rank_5_wicket.m_myScore, out float best) && best > PlayerPrefs.GetInt("wickets_5"))
 					{
-						PlayerPrefs.SetInt("wickets_5", int.Parse(rank_5_wicket.m_myScore));
+						PlayerPrefs.SetInt("wickets_5", (int)best);
 					}
 				}
 				#endregion

@@ -26,6 +26,7 @@ public class RateMyApp : MonoBehaviour {
 		if(ThirdParties.i.isRateUsActive == 0)
 		{
 			gameObject.SetActive(false);
+			return;
 		}
 		if(_messageText)
 		{

@@ -102,7 +102,7 @@ public class RegesterUserScreen : MonoBehaviour
                    
 			}
 
-            if (ThirdParties.i.IsInternetAvailable() && PlayerPrefs.GetInt("P_REGISTEREDUSER") == 0 && PlayerPrefs.GetString("m_pname").Length > 2)
+            else if (ThirdParties.i.IsInternetAvailable() && PlayerPrefs.GetInt("P_REGISTEREDUSER") == 0 && PlayerPrefs.GetString("m_pname").Length > 2)
             {
                 m_RegisterGamer();
             }
@@ -128,16 +128,15 @@ public class RegesterUserScreen : MonoBehaviour
                 if (jd["Badwords"].Count > 0)
                 {
                     GameManager._obj.m_isBadWordsFetched = true;
-                    // The downloaded lists are read pairwise by index. A bad word is skipped if it
-                    // is already listed, but its replacement can still be added, which can shift
-                    // the pairing for later words.
+                    // The downloaded lists are read pairwise by index. A bad word that is already
+                    // listed is skipped with its replacement, so the two lists keep their pairing.
                     for (int i = 0; i < jd["Badwords"].Count; i++)
                     {
                         if (BadWords.IndexOf((string)jd["Badwords"][i]) == -1)
+                        {
                             BadWords.Add((string)jd["Badwords"][i]);
-
-                        if (addNaughtyWords.IndexOf((string)jd["Naughtywords"][i]) == -1)
                             addNaughtyWords.Add((string)jd["Naughtywords"][i]);
+                        }
                     }
                 }
             }
@@ -301,7 +300,7 @@ public class RegesterUserScreen : MonoBehaviour
 		jsonString.AddField("hash",m_hash_key);
 		jsonString.AddField("level", level);
 		Debug.Log(filterStr + "  link_update_score jsonString: "+ jsonString);
-		byte[] pData = System.Text.Encoding.ASCII.GetBytes(jsonString.ToString());
+		byte[] pData = System.Text.Encoding.UTF8.GetBytes(jsonString.ToString());
 		WWW request = new WWW(link_update_score,pData);
 		yield return request;
 
@@ -339,7 +338,7 @@ public class RegesterUserScreen : MonoBehaviour
 		jsonString.AddField("pName",GameManager._obj.m_userName);
 		jsonString.AddField("dId",PlayerPrefs.GetString("m_did"));
 		Debug.Log(filterStr + "jsonString--------register  : "+ jsonString.ToString());
-		byte[] pData = System.Text.Encoding.ASCII.GetBytes(jsonString.ToString());
+		byte[] pData = System.Text.Encoding.UTF8.GetBytes(jsonString.ToString());
 		WWW request = new WWW(link_register_user,pData);
 		yield return request;
 		// IF Request Contains Error

@@ -92,6 +92,19 @@ public class GameOverTests
 	}
 
 	[Fact]
+	public void RateMyAppSwitchedOffKeepsCountingPlays()
+	{
+		using var p = new Play();
+		Lose(p, 1);
+		ThirdParties.i.isRateUsActive = 0;
+		Lose(p, 2);
+		Assert.Null(GameObject.Find("RateMyApp"));
+		ThirdParties.i.isRateUsActive = 1;
+		Lose(p, 1);
+		Assert.True(GameManager._obj.b_isRateMyAppOn);
+	}
+
+	[Fact]
 	public void RateButtonOpensTheStoreOrToastsOffline()
 	{
 		using var p = new Play();

@@ -24,7 +24,10 @@ public class LeaderboardTests
 		Assert.Equal(Color.white.r, GameObject.Find("Tab_3").GetComponent<Text>().color.r);
 		Assert.Equal(Color.black.r, GameObject.Find("Tab_1").GetComponent<Text>().color.r);
 
-		p.Run("call ButtonHandler MainMenu", "wait 5", "call LeaderboardData SetWicketWiseLeaderboard 1", "wait 1");
+		// From the menu a tab other than the last match's mode fills too.
+		p.Run("call ButtonHandler MainMenu", "wait 5", "call LeaderboardData SetWicketWiseLeaderboard 3", "wait 1");
+		Assert.Equal(new[] { "Tester", "0" }, new[] { Strip(0, 2), Strip(0, 3) });
+		p.Run("call LeaderboardData SetWicketWiseLeaderboard 1", "wait 1");
 		Assert.True(GameManager._obj.b_isLeaderboardOn);
 		Assert.Equal(new Vector2(0, 228), Anchored("Leaderboard"));
 		Assert.Equal("Tester", Strip(0, 2));
@@ -43,6 +46,13 @@ public class LeaderboardTests
 		p.SixThenOut();
 		Assert.Equal(1, PlayerPrefs.GetInt("P_REGISTEREDUSER"));
 		Assert.NotEqual("", PlayerPrefs.GetString("m_key"));
+		// The next score goes to the 1-wicket board; the 3-wicket one has no row of this player's.
+		p.Run("call ButtonHandler MainMenu");
+		p.SixThenOut();
+		Assert.Equal("6", Strip(0, 3));
+		p.Run("call LeaderboardData SetWicketWiseLeaderboard 3", "wait 1");
+		Assert.Null(GameObject.Find("LeaderboardStrip(Clone)"));
+		Assert.Equal("", Play.TextOf("YourScore"));
 	}
 
 	[Fact]
@@ -79,7 +89,7 @@ public class LeaderboardTests
 	{
 		using var p = new Play();
 		p.Run("wait 5");
-		foreach (var (typed, kept) in new[] { ("bob idiot", "bob genius"), ("   idiot", "???"), ("   bob", "???"), ("  bob", "  bob"), ("shitake", "shootake") })
+		foreach (var (typed, kept) in new[] { ("bob idiot", "bob genius"), ("   idiot", "???"), ("   bob", "???"), ("  bob", "  bob"), ("shitake", "shootake"), ("moron", "genius") })
 		{
 			p.Run("type " + typed, "call RegesterUserScreen ContinueGame");
 			Assert.Equal(kept, PlayerPrefs.GetString("m_pname"));

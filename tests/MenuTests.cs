@@ -89,8 +89,9 @@ public class MenuTests
 		p.Run("wait 5", "type walker");
 		Assert.Equal(0, PlayerPrefs.GetInt("P_REGISTEREDUSER"));
 		using var next = new Play(phoneOf: p);
-		next.Run("wait 5");
+		var o = next.Run("wait 5");
 		Assert.Equal(1, PlayerPrefs.GetInt("P_REGISTEREDUSER"));
+		Assert.Equal(3, o.Split("score update success").Length - 1);
 	}
 
 	[Fact]

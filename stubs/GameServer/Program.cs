@@ -75,15 +75,14 @@ public static class Server
 				int level = int.Parse(Text(body, "level"));
 				var ranked = players.Where(p => p.Best.ContainsKey(level)).OrderByDescending(p => p.Best[level].Score).ThenBy(p => p.Best[level].Balls).ToList();
 				var me = players.FirstOrDefault(p => p.DId == Text(body, "dId"));
-				var mine = me != null && me.Best.TryGetValue(level, out var b) ? b : (0, 0);
-				int rank = me != null && ranked.Contains(me) ? ranked.IndexOf(me) + 1 : ranked.Count + 1;
 				return Results.Json(new
 				{
 					result = true,
 					data = new
 					{
 						leaderboard = ranked.Take(50).Select(p => new { name = p.Name, highscore = p.Best[level].Score, balls = p.Best[level].Balls }),
-						position = new[] { new { rank, name = me?.Name ?? "", highscore = mine.Item1, balls = mine.Item2 } }
+						// A player with no score at that level has no row.
+						position = ranked.Where(p => p == me).Select(p => new { rank = ranked.IndexOf(p) + 1, name = p.Name, highscore = p.Best[level].Score, balls = p.Best[level].Balls })
 					}
 				});
 			}
