@@ -160,6 +160,8 @@ public class GameManager : MonoBehaviour {
 				if(b_isSaveMeScreen)
 				{
 					SoundManagaer._obj.StopAllSounds();
+					Application.runInBackground = false;
+					b_installApp = false;
 					Application.LoadLevel("GameOverScene");
 					return;
 				}

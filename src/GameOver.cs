@@ -11,8 +11,8 @@ public class GameOver : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		
-		ThirdParties.i.FlurryEvents("Team "+GameManager._obj.SELECTED_TEAM+" with 5 Wickets score "+GameManager._obj.GAME_SCORE);
-		ThirdParties.i.GA_LogScreen("Team "+GameManager._obj.SELECTED_TEAM+" with 5 Wickets score "+GameManager._obj.GAME_SCORE);
+		ThirdParties.i.FlurryEvents("Team "+GameManager._obj.SELECTED_TEAM+" with "+GameManager._obj.WICKETS_SELECTED+" Wickets score "+GameManager._obj.GAME_SCORE);
+		ThirdParties.i.GA_LogScreen("Team "+GameManager._obj.SELECTED_TEAM+" with "+GameManager._obj.WICKETS_SELECTED+" Wickets score "+GameManager._obj.GAME_SCORE);
 		if(GameManager._obj.b_nightMode)
 		{
 			// This scene's background is named "mainBg", not "mainBG" as in GameManager.

@@ -78,6 +78,8 @@ public class InstallApp : MonoBehaviour
     public void SkipInstallation()
     {
 		SoundManagaer._obj.StopAllSounds();
+        Application.runInBackground = false;
+        GameManager._obj.b_installApp = false;
         Application.LoadLevel("GameOverScene");
     }
     // On Installed App

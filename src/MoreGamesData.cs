@@ -89,7 +89,7 @@ public class MoreGamesData : MonoBehaviour
 					foreach (Image _icon in _mgICON)
 					{
 						 Texture2D m_icon = (Texture2D)ThirdParties.i.moreGamesList[i].image;
-						Sprite m_sprite = Sprite.Create(m_icon, new Rect(0, 0, m_icon.width, m_icon.width), new Vector2(0.5f, 0.5f));
+						Sprite m_sprite = Sprite.Create(m_icon, new Rect(0, 0, m_icon.width, m_icon.height), new Vector2(0.5f, 0.5f));
 						_icon.sprite = m_sprite;
 					}
 				}
@@ -115,7 +115,7 @@ public class MoreGamesData : MonoBehaviour
 					foreach (Image _icon in _mgICON)
 					{
 						Texture2D m_icon = (Texture2D)ThirdParties.i.moreGamesList[i].image;
-						Sprite m_sprite = Sprite.Create(m_icon, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f));
+						Sprite m_sprite = Sprite.Create(m_icon, new Rect(0, 0, m_icon.width, m_icon.height), new Vector2(0.5f, 0.5f));
 						_icon.sprite = m_sprite;
 					}
 				}

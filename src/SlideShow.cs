@@ -5,7 +5,7 @@ public class SlideShow : MonoBehaviour
 {
 
 	public Sprite[] _sprites;
-	private bool b_playForward = true;
+	private bool b_playForward = false;
 	private int index;
 	private int max;
 	private bool b_delay;
@@ -43,7 +43,7 @@ public class SlideShow : MonoBehaviour
 			index = 0;
 
 		currentObj.GetComponent<SpriteRenderer>().sprite = _sprites[index];
-		// The flag flips here and again in ReverseTween, so after sliding in it is false and
+		// The flag flips here and again in ReverseTween, so after sliding in it is true and
 		// SlideShowCompleted waits 4 seconds before sliding out.
 		b_playForward = !b_playForward;
 

@@ -180,7 +180,7 @@ public class TeamLeaderboard : MonoBehaviour
             {
                 for (int i = 0; i < TeamScore.Count; i++)
                 {
-                    TeamNameText[i].text = TeamScore[i].ToString("##,###");
+                    TeamNameText[i].text = TeamScore[i].ToString("#,0");
                     // Each code maps to one logo sprite, and a name matching none leaves the
                     // slot's image unchanged. The popup moves beside the slot whose team is the
                     // selected one, so an anchor at (-245, 6) puts it at (5, 26).
@@ -272,7 +272,7 @@ public class TeamLeaderboard : MonoBehaviour
         for (int i = 0; i < 8; i++)
         {
             // Slot i reads key Score_(i+1), so slots 0 to 7 map to Score_1 to Score_8.
-            TeamNameText[i].text = PlayerPrefs.GetInt("Score_" + (i + 1)).ToString("##,###");
+            TeamNameText[i].text = PlayerPrefs.GetInt("Score_" + (i + 1)).ToString("#,0");
 
             // The stored code is compared in an else-if chain, so only the first matching team
             // sets the logo and the popup.
