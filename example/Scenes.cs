@@ -275,9 +275,9 @@ public static class Scenes
 
 		var data = Leaderboard();
 		var team = Ui("TeamLeaderboard", null, typeof(TeamLeaderboard)).GetComponent<TeamLeaderboard>();
-		team.xlxlxlxl = server + "/team_score";
+		team.link_team_score = server + "/team_score";
 		team.TeamStatsLogo = new List<Image>();
-		team.TeamNameText = new List<Text>();
+		team.TeamScoreText = new List<Text>();
 		team.TeamLogoPosition = new List<RectTransform>();
 		for (int n = 0; n < 8; n++)
 		{
@@ -285,12 +285,12 @@ public static class Scenes
 			slot.anchoredPosition = new Vector2(new[] { -245, -85, 85, 245 }[n % 4], new[] { 6, -153 }[n / 4]);
 			team.TeamLogoPosition.Add(slot);
 			team.TeamStatsLogo.Add(slot.GetComponent<Image>());
-			team.TeamNameText.Add(Label("TeamScore" + (n + 1), slot));
+			team.TeamScoreText.Add(Label("TeamScore" + (n + 1), slot));
 		}
 		team.yourScorePopup = (RectTransform)Ui("YourScorePopup", team.transform).transform;
 		team.yourScore = Label("YourTeamScore", team.yourScorePopup);
-		team.miLogo = Art("IND"); team.cskLogo = Art("AUS"); team.kkrLogo = Art("SA"); team.rrLogo = Art("NZ");
-		team.ddLogo = Art("PAK"); team.rcbLogo = Art("SL"); team.kxpLogo = Art("WI"); team.srhLogo = Art("ENG");
+		team.indLogo = Art("IND"); team.ausLogo = Art("AUS"); team.saLogo = Art("SA"); team.nzLogo = Art("NZ");
+		team.pakLogo = Art("PAK"); team.slLogo = Art("SL"); team.wiLogo = Art("WI"); team.engLogo = Art("ENG");
 		data.teamLeaderboard = team.transform;
 
 		var buttons = Go("ButtonHandler", null, 0, 0, typeof(ButtonHandler)).GetComponent<ButtonHandler>();

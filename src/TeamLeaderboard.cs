@@ -4,7 +4,7 @@
  * posts the running score through PostScore or, when offline, draws the stored totals with
  * OfflineScore and adds the score to SAVED_SCORE. A successful reply overwrites the stored
  * Score_n/Team_n pairs and clears SAVED_SCORE, so the offline view later shows the last server
- * order. A failed reply falls back to the offline path. Slot i of TeamNameText, TeamStatsLogo and
+ * order. A failed reply falls back to the offline path. Slot i of TeamScoreText, TeamStatsLogo and
  * TeamLogoPosition are read together, so the three lists must share one order.
  */
 using UnityEngine;
@@ -23,7 +23,7 @@ public class TeamLeaderboard : MonoBehaviour
     /// so each list needs at least eight entries.
     /// </summary>
     public List<Image> TeamStatsLogo;
-    public List<Text> TeamNameText;
+    public List<Text> TeamScoreText;
     /// <summary>
     /// Scores and names parsed from the latest reply, filled in step so index i of each describes
     /// the same team.
@@ -52,12 +52,12 @@ public class TeamLeaderboard : MonoBehaviour
     public RectTransform yourScorePopup;
     public Text yourScore;
     float popupX = 250.0f;
-    public Sprite miLogo, cskLogo, kkrLogo, rrLogo, ddLogo, rcbLogo, kxpLogo, srhLogo;
+    public Sprite indLogo, ausLogo, saLogo, nzLogo, pakLogo, slLogo, wiLogo, engLogo;
 
     /// <summary>
     /// Address the score JSON is posted to, set in the Inspector.
     /// </summary>
-    public string xlxlxlxl;
+    public string link_team_score;
 
 
     List<int> xPos = new List<int>() { -245, -85, 85, 245 };
@@ -135,7 +135,7 @@ public class TeamLeaderboard : MonoBehaviour
         // Passing body bytes to WWW makes the request a POST.
         byte[] pData = ASCIIEncoding.ASCII.GetBytes(jsonString.ToString());
 
-        WWW request = new WWW(xlxlxlxl, pData);
+        WWW request = new WWW(link_team_score, pData);
         yield return request;
 
         CancelInvoke("RequestTimedOut");
@@ -180,13 +180,13 @@ public class TeamLeaderboard : MonoBehaviour
             {
                 for (int i = 0; i < TeamScore.Count; i++)
                 {
-                    TeamNameText[i].text = TeamScore[i].ToString("#,0");
+                    TeamScoreText[i].text = TeamScore[i].ToString("#,0");
                     // Each code maps to one logo sprite, and a name matching none leaves the
                     // slot's image unchanged. The popup moves beside the slot whose team is the
                     // selected one, so an anchor at (-245, 6) puts it at (5, 26).
                     if (TeamName[i] == "IND")
                     {
-                        SetTeamLogo(TeamStatsLogo[i], miLogo);
+                        SetTeamLogo(TeamStatsLogo[i], indLogo);
                         if (GameManager._obj.SELECTED_TEAM == "IND")
                         {
                             yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -194,7 +194,7 @@ public class TeamLeaderboard : MonoBehaviour
                     }
                     if (TeamName[i] == "AUS")
                     {
-                        SetTeamLogo(TeamStatsLogo[i], cskLogo);
+                        SetTeamLogo(TeamStatsLogo[i], ausLogo);
                         if (GameManager._obj.SELECTED_TEAM == "AUS")
                         {
                             yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -202,7 +202,7 @@ public class TeamLeaderboard : MonoBehaviour
                     }
                     if (TeamName[i] == "SA")
                     {
-                        SetTeamLogo(TeamStatsLogo[i], kkrLogo);
+                        SetTeamLogo(TeamStatsLogo[i], saLogo);
                         if (GameManager._obj.SELECTED_TEAM == "SA")
                         {
                             yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -210,7 +210,7 @@ public class TeamLeaderboard : MonoBehaviour
                     }
                     if (TeamName[i] == "NZ")
                     {
-                        SetTeamLogo(TeamStatsLogo[i], rrLogo);
+                        SetTeamLogo(TeamStatsLogo[i], nzLogo);
                         if (GameManager._obj.SELECTED_TEAM == "NZ")
                         {
                             yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -218,7 +218,7 @@ public class TeamLeaderboard : MonoBehaviour
                     }
                     if (TeamName[i] == "PAK")
                     {
-                        SetTeamLogo(TeamStatsLogo[i], ddLogo);
+                        SetTeamLogo(TeamStatsLogo[i], pakLogo);
                         if (GameManager._obj.SELECTED_TEAM == "PAK")
                         {
                             yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -226,7 +226,7 @@ public class TeamLeaderboard : MonoBehaviour
                     }
                     if (TeamName[i] == "SL")
                     {
-                        SetTeamLogo(TeamStatsLogo[i], rcbLogo);
+                        SetTeamLogo(TeamStatsLogo[i], slLogo);
                         if (GameManager._obj.SELECTED_TEAM == "SL")
                         {
                             yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -234,7 +234,7 @@ public class TeamLeaderboard : MonoBehaviour
                     }
                     if (TeamName[i] == "WI")
                     {
-                        SetTeamLogo(TeamStatsLogo[i], kxpLogo);
+                        SetTeamLogo(TeamStatsLogo[i], wiLogo);
                         if (GameManager._obj.SELECTED_TEAM == "WI")
                         {
                             yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -242,7 +242,7 @@ public class TeamLeaderboard : MonoBehaviour
                     }
                     if (TeamName[i] == "ENG")
                     {
-                        SetTeamLogo(TeamStatsLogo[i], srhLogo);
+                        SetTeamLogo(TeamStatsLogo[i], engLogo);
                         if (GameManager._obj.SELECTED_TEAM == "ENG")
                         {
                             yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -272,13 +272,13 @@ public class TeamLeaderboard : MonoBehaviour
         for (int i = 0; i < 8; i++)
         {
             // Slot i reads key Score_(i+1), so slots 0 to 7 map to Score_1 to Score_8.
-            TeamNameText[i].text = PlayerPrefs.GetInt("Score_" + (i + 1)).ToString("#,0");
+            TeamScoreText[i].text = PlayerPrefs.GetInt("Score_" + (i + 1)).ToString("#,0");
 
             // The stored code is compared in an else-if chain, so only the first matching team
             // sets the logo and the popup.
             if (PlayerPrefs.GetString("Team_" + (i + 1)) == "IND")
             {
-                SetTeamLogo(TeamStatsLogo[i], miLogo);
+                SetTeamLogo(TeamStatsLogo[i], indLogo);
                 if (GameManager._obj.SELECTED_TEAM == "IND")
                 {
                     yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -286,7 +286,7 @@ public class TeamLeaderboard : MonoBehaviour
             }
             else if (PlayerPrefs.GetString("Team_" + (i + 1)) == "AUS")
             {
-                SetTeamLogo(TeamStatsLogo[i], cskLogo);
+                SetTeamLogo(TeamStatsLogo[i], ausLogo);
                 if (GameManager._obj.SELECTED_TEAM == "AUS")
                 {
                     yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -294,7 +294,7 @@ public class TeamLeaderboard : MonoBehaviour
             }
             else if (PlayerPrefs.GetString("Team_" + (i + 1)) == "SA")
             {
-                SetTeamLogo(TeamStatsLogo[i], kkrLogo);
+                SetTeamLogo(TeamStatsLogo[i], saLogo);
                 if (GameManager._obj.SELECTED_TEAM == "SA")
                 {
                     yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -302,7 +302,7 @@ public class TeamLeaderboard : MonoBehaviour
             }
             else if (PlayerPrefs.GetString("Team_" + (i + 1)) == "NZ")
             {
-                SetTeamLogo(TeamStatsLogo[i], rrLogo);
+                SetTeamLogo(TeamStatsLogo[i], nzLogo);
                 if (GameManager._obj.SELECTED_TEAM == "NZ")
                 {
                     yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -310,7 +310,7 @@ public class TeamLeaderboard : MonoBehaviour
             }
             else if (PlayerPrefs.GetString("Team_" + (i + 1)) == "PAK")
             {
-                SetTeamLogo(TeamStatsLogo[i], ddLogo);
+                SetTeamLogo(TeamStatsLogo[i], pakLogo);
                 if (GameManager._obj.SELECTED_TEAM == "PAK")
                 {
                     yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -318,7 +318,7 @@ public class TeamLeaderboard : MonoBehaviour
             }
             else if (PlayerPrefs.GetString("Team_" + (i + 1)) == "SL")
             {
-                SetTeamLogo(TeamStatsLogo[i], rcbLogo);
+                SetTeamLogo(TeamStatsLogo[i], slLogo);
                 if (GameManager._obj.SELECTED_TEAM == "SL")
                 {
                     yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -326,7 +326,7 @@ public class TeamLeaderboard : MonoBehaviour
             }
             else if (PlayerPrefs.GetString("Team_" + (i + 1)) == "WI")
             {
-                SetTeamLogo(TeamStatsLogo[i], kxpLogo);
+                SetTeamLogo(TeamStatsLogo[i], wiLogo);
                 if (GameManager._obj.SELECTED_TEAM == "WI")
                 {
                     yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
@@ -334,7 +334,7 @@ public class TeamLeaderboard : MonoBehaviour
             }
             else if (PlayerPrefs.GetString("Team_" + (i + 1)) == "ENG")
             {
-                SetTeamLogo(TeamStatsLogo[i], srhLogo);
+                SetTeamLogo(TeamStatsLogo[i], engLogo);
                 if (GameManager._obj.SELECTED_TEAM == "ENG")
                 {
                     yourScorePopup.anchoredPosition = new Vector2(TeamLogoPosition[i].anchoredPosition.x + popupX, TeamLogoPosition[i].anchoredPosition.y - popupY);
