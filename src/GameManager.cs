@@ -48,11 +48,11 @@ public class GameManager : MonoBehaviour {
 	
 	void Awake()
 	{
-		DateTime a = System.DateTime.Now;	
+		DateTime now = System.DateTime.Now;	
 		
 		// Night covers 18:00 to 06:59 local time; hour 6 counts as night because the check is <=
 		// 6.
-		if(a.Hour >= 18 || (a.Hour >= 0 && a.Hour <= 6))
+		if(now.Hour >= 18 || (now.Hour >= 0 && now.Hour <= 6))
 		{
 			b_nightMode = true;
 			// Assumes the scene holds an object named "mainBG" with a SpriteRenderer; otherwise

@@ -36,7 +36,7 @@ public class MainMenu : MonoBehaviour {
 			// straight to the game logo.
 			if(!GameManager._obj.b_IsLoaderShown)
 			{
-				Invoke("MoveGameLog",4.0f);
+				Invoke("MoveGameLogo",4.0f);
 			}
 			else if(GameLogo != null)
 			{
@@ -71,7 +71,7 @@ public class MainMenu : MonoBehaviour {
 	/// <summary>
 	/// Sets b_IsLoaderShown so returning to the menu skips the 4-second intro.
 	/// </summary>
-	void MoveGameLog()
+	void MoveGameLogo()
 	{
 		Invoke("EnableEnterName",0.5f);
 		GameManager._obj.b_IsLoaderShown = true;

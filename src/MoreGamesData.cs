@@ -48,8 +48,8 @@ public class MoreGamesData : MonoBehaviour
 				tempmenuStrip.transform.SetParent(_parentMoreGames.transform);
 				tempmenuStrip.name = i.ToString();
 				tempmenuStrip.transform.localScale = new Vector3(1, 1, 1);
-				Button temp = tempmenuStrip.GetComponent<Button>();
-				temp.onClick.AddListener(() => { MyMethod(temp); });
+				Button button = tempmenuStrip.GetComponent<Button>();
+				button.onClick.AddListener(() => { OpenGameLink(button); });
 				
 				MoreGamesStripArray.Add(tempmenuStrip);
 			}
@@ -58,14 +58,14 @@ public class MoreGamesData : MonoBehaviour
 		}
 	}
 
-	void MyMethod(Button num)
+	void OpenGameLink(Button strip)
 	{
-		string b = num.ToString().Replace(" (UnityEngine.UI.Button)", string.Empty);
-		int a =int.Parse(b);
+		string stripName = strip.ToString().Replace(" (UnityEngine.UI.Button)", string.Empty);
+		int gameNo =int.Parse(stripName);
 
-		Debug.Log("1111111111     :  " + b);
+		Debug.Log("1111111111     :  " + stripName);
 
-		string m_url = ThirdParties.i.moreGamesList[a-1].game_link;
+		string m_url = ThirdParties.i.moreGamesList[gameNo-1].game_link;
 		
 		ThirdParties.i.FlurryEvents("More Games");
 		ThirdParties.i.GA_LogScreen("More Games");

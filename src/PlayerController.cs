@@ -129,8 +129,8 @@ public class PlayerController : MonoBehaviour {
 
 		if(GameManager._obj.b_nightMode)
 		{
-			GameObject _temp = GameObject.Find("inGameBg");
-			_temp.GetComponent<SpriteRenderer>().sprite = GameManager._obj.nightBg;
+			GameObject bg = GameObject.Find("inGameBg");
+			bg.GetComponent<SpriteRenderer>().sprite = GameManager._obj.nightBg;
 		}
 		tapToplay.transform.DOMoveY (0f, 0.5f).SetEase (Ease.OutBack);
 		// _obj is set near the end of Awake, so no other script should use PlayerController._obj
