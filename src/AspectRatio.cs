@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static class AspectRatio {
     public static Vector2 GetAspectRatio(int x, int y) {
-        float div = (float)x / (float)y;
+        float div = (float)x / y;
         int iterations = 0;
         do {
             ++iterations;
@@ -25,7 +25,7 @@ public static class AspectRatio {
         return new Vector2((float)System.Math.Round(div * iterations, 2), iterations);
     }
     public static Vector2 GetAspectRatio(int x, int y, bool debug) {
-        float div = (float)x / (float)y;
+        float div = (float)x / y;
         int iterations = 0;
         do {
             ++iterations;

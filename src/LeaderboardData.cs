@@ -337,7 +337,7 @@ public class LeaderboardData : MonoBehaviour
 
 		if (Application.loadedLevelName == "GameOverScene")
 		{
-			buttonsParent.GetComponent<RectTransform>().GetComponent<RectTransform>().anchoredPosition = new Vector2(222, 213);
+			buttonsParent.GetComponent<RectTransform>().anchoredPosition = new Vector2(222, 213);
 			teamLeaderboard.GetComponent<RectTransform>().anchoredPosition = new Vector2(-185, 137);
 		}
 
@@ -374,7 +374,7 @@ public class LeaderboardData : MonoBehaviour
 
 		if (request.error != null)
 		{
-			Debug.Log(filterStr + "-------------register error--------: " + request.error.ToString());
+			Debug.Log(filterStr + "-------------register error--------: " + request.error);
 		}
 		else
 		{
@@ -437,11 +437,11 @@ public class LeaderboardData : MonoBehaviour
 
 		if (request.error != null)
 		{
-			Debug.Log(filterStr + "  update_score   request error: " + request.error.ToString());
+			Debug.Log(filterStr + "  update_score   request error: " + request.error);
 		}
 		else
 		{
-			Debug.Log(filterStr + "******************score update success*******************" + request.text.ToString());
+			Debug.Log(filterStr + "******************score update success*******************" + request.text);
 			m_GetLeaderBoard(GameManager._obj.WICKETS_SELECTED);
 		}
 	}
@@ -484,7 +484,7 @@ public class LeaderboardData : MonoBehaviour
 
 		if (request.error != null)
 		{
-			Debug.Log(filterStr + "    get_leaderboard  request error: " + request.error.ToString());
+			Debug.Log(filterStr + "    get_leaderboard  request error: " + request.error);
 		}
 		else
 		{
@@ -501,7 +501,7 @@ public class LeaderboardData : MonoBehaviour
 				m_LeaderboardData_5 = new List<SetLeaderboradData>();
 			}
 
-			Debug.Log(filterStr + "    ******************get_leaderboard success*******************" + request.text.ToString());
+			Debug.Log(filterStr + "    ******************get_leaderboard success*******************" + request.text);
 			var jd = JSON.Parse(request.text);
 
 			if (jd["result"].AsBool)
@@ -580,7 +580,7 @@ public class LeaderboardData : MonoBehaviour
 
 					if (Application.loadedLevelName == "GameOverScene")
 					{
-						buttonsParent.GetComponent<RectTransform>().GetComponent<RectTransform>().anchoredPosition = new Vector2(222, 213);
+						buttonsParent.GetComponent<RectTransform>().anchoredPosition = new Vector2(222, 213);
 						teamLeaderboard.GetComponent<RectTransform>().anchoredPosition = new Vector2(-185, 137);
 					}
 					else if (Application.loadedLevelName == "MenuScene")
@@ -631,7 +631,7 @@ public class LeaderboardData : MonoBehaviour
 		SHA1Managed sha1 = new SHA1Managed();
 		byte[] encryptedBytes = sha1.ComputeHash(encoder.GetBytes(m_data));
 		String str = BitConverter.ToString(encryptedBytes).Replace("-", String.Empty).ToLowerInvariant();
-		Debug.Log("str  :  " + str.ToString());
+		Debug.Log("str  :  " + str);
 		return str;
 	}
 }

@@ -27,7 +27,7 @@ public class MainMenu : MonoBehaviour {
 		SoundManagaer._obj.PlayIntroMusic();
 		
 		// Assumes this object has a Camera; maps the top right screen corner into world units.
-		GameManager._obj.SCREEN_SIZE = (Vector2)gameObject.GetComponent<Camera>().ScreenToWorldPoint(new Vector2( Screen.width,Screen.height ));
+		GameManager._obj.SCREEN_SIZE = gameObject.GetComponent<Camera>().ScreenToWorldPoint(new Vector2( Screen.width,Screen.height ));
 		Time.timeScale = 1;
 		
 		if(Application.loadedLevelName == "MenuScene")

@@ -88,7 +88,7 @@ public class MoreGamesData : MonoBehaviour
 
 					foreach (Image _icon in _mgICON)
 					{
-						 Texture2D m_icon = (Texture2D)ThirdParties.i.moreGamesList[i].image;
+						 Texture2D m_icon = ThirdParties.i.moreGamesList[i].image;
 						Sprite m_sprite = Sprite.Create(m_icon, new Rect(0, 0, m_icon.width, m_icon.height), new Vector2(0.5f, 0.5f));
 						_icon.sprite = m_sprite;
 					}
@@ -114,7 +114,7 @@ public class MoreGamesData : MonoBehaviour
 					
 					foreach (Image _icon in _mgICON)
 					{
-						Texture2D m_icon = (Texture2D)ThirdParties.i.moreGamesList[i].image;
+						Texture2D m_icon = ThirdParties.i.moreGamesList[i].image;
 						Sprite m_sprite = Sprite.Create(m_icon, new Rect(0, 0, m_icon.width, m_icon.height), new Vector2(0.5f, 0.5f));
 						_icon.sprite = m_sprite;
 					}

@@ -143,7 +143,7 @@ public class PlayerController : MonoBehaviour {
 		}
 		SoundManagaer._obj.soundHandler = SoundHandler;
 		SoundManagaer._obj.toggleSoundButton();
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.targetFrameRate = 300;
 
         GameObject runsContaner = GameObject.Find("Runs_container");

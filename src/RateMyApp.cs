@@ -31,7 +31,7 @@ public class RateMyApp : MonoBehaviour {
 		if(_messageText)
 		{
 			if(ThirdParties.i.RateUsText != string.Empty)
-				_messageText.text = (ThirdParties.i.RateUsText).ToString();
+				_messageText.text = ThirdParties.i.RateUsText;
 		}
 		curDateTime = DateTime.Now;
 

@@ -116,7 +116,7 @@ public class RegesterUserScreen : MonoBehaviour
         yield return _www;
         if (_www.error != null)
         {
-            Debug.Log("Errror  bad words data   :  " + _www.error.ToString());
+            Debug.Log("Errror  bad words data   :  " + _www.error);
         }
         else
         {
@@ -276,7 +276,7 @@ public class RegesterUserScreen : MonoBehaviour
 		System.Security.Cryptography.SHA1Managed sha1 = new System.Security.Cryptography.SHA1Managed();
 		byte[] hash = sha1.ComputeHash(encoding.GetBytes(m_data));
 		string m_string = BitConverter.ToString(hash).Replace("-", string.Empty).ToLowerInvariant();
-		Debug.Log("str  :  "+m_string.ToString());
+		Debug.Log("str  :  "+m_string);
 		return m_string;
 	}
 	// submit score for each level
@@ -306,11 +306,11 @@ public class RegesterUserScreen : MonoBehaviour
 
 		if (request.error != null)
 		{
-			Debug.Log(filterStr + "  update_score   request error: "+request.error.ToString());
+			Debug.Log(filterStr + "  update_score   request error: "+request.error);
 		}
 		else
 		{		
-			Debug.Log(filterStr + "******************score update success*******************"+request.text.ToString());
+			Debug.Log(filterStr + "******************score update success*******************"+request.text);
 		}
 	}
 		
@@ -344,12 +344,12 @@ public class RegesterUserScreen : MonoBehaviour
 		// IF Request Contains Error
 		if (request.error != null)
 		{
-			Debug.Log(filterStr + "-------------register error--------: "+request.error.ToString());
+			Debug.Log(filterStr + "-------------register error--------: "+request.error);
 
 		}
 		else
 		{		
-			Debug.Log(filterStr + "******************registration success*******************"+request.text.ToString());
+			Debug.Log(filterStr + "******************registration success*******************"+request.text);
 			var jd = JSON.Parse(request.text);
 			// The player counts as registered, and the key and dId are saved, only when the server
 			// returns result true. After that the scores are submitted.

@@ -148,7 +148,7 @@ public class TeamLeaderboard : MonoBehaviour
             int prevScore = PlayerPrefs.GetInt("SAVED_SCORE") + GameManager._obj.GAME_SCORE;
             PlayerPrefs.SetInt("SAVED_SCORE", prevScore);
             Debug.Log("Error prevScore : " + prevScore);
-            Debug.Log("request error: " + request.error.ToString());
+            Debug.Log("request error: " + request.error);
         }
         else
         {

@@ -43,7 +43,7 @@ public class YoYoController : MonoBehaviour
             // an elastic ease once it has.
             if (ThirdParties.i.yoyoGamesList[ThirdParties.i.showYoyoCounter].image != null)
             {
-                Texture2D texture = (Texture2D) ThirdParties.i.yoyoGamesList[ThirdParties.i.showYoyoCounter].image;
+                Texture2D texture = ThirdParties.i.yoyoGamesList[ThirdParties.i.showYoyoCounter].image;
 				
                 Sprite sprite = Sprite.Create(texture,new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
                 transform.GetComponent<Image>().sprite = sprite;
