@@ -42,9 +42,6 @@ public class BallController : MonoBehaviour {
 	}
 	
 	void SetBallVariable () {
-		float tempx = 11;
-		float tempy = -0.5f;
-
 		xSpeed = -0.231f;
 		// Only ball numbers 1 to 5 set ySpeed and bounce; any other value, including BOUNCER,
 		// keeps the inspector values.
@@ -64,7 +61,7 @@ public class BallController : MonoBehaviour {
 			ySpeed = -0.075f;
 			bounce = -.6f;
 		}
-		this.transform.position = new Vector3(tempx, tempy, 0);
+		this.transform.position = new Vector3(11, -0.5f, 0);
 	}
 
 	void UpdatePosition () {

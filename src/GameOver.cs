@@ -73,8 +73,7 @@ public class GameOver : MonoBehaviour {
 	
 	int GetStarCount()
 	{
-		int score = 0;
-		score = GameManager._obj.GAME_SCORE;
+		int score = GameManager._obj.GAME_SCORE;
 		int wicketsCount = GameManager._obj.WICKETS_SELECTED;
 		int[] wicketArray = new int[5];
 		

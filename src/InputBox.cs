@@ -62,8 +62,7 @@ public class InputBox : MonoBehaviour
 	// Converting firstChar to Captial
 	private string FirstCharToUpper(string input)
 	{
-		string str = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
-		return str;
+		return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
 	}
 
 }

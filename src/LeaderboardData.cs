@@ -320,11 +320,7 @@ public class LeaderboardData : MonoBehaviour
         //YOUR SCORE
         youRank.transform.GetChild(0).gameObject.GetComponent<Text>().text = rank;
         youRank.transform.GetChild(1).gameObject.GetComponent<Text>().text = "You";
-		string scoreVal = "0";
-
-		scoreVal = score.ToString();
-
-		youRank.transform.GetChild(2).gameObject.GetComponent<Text>().text = scoreVal;
+		youRank.transform.GetChild(2).gameObject.GetComponent<Text>().text = score;
 		youRank.transform.GetChild(3).gameObject.GetComponent<Text>().text = balls;
 
 		if (Application.loadedLevelName == "MenuScene")
@@ -348,8 +344,7 @@ public class LeaderboardData : MonoBehaviour
 
 	string FirstCharToUpper(string input)
 	{
-		string result = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
-		return result;
+		return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
 	}
 
 	public void m_RegisterGamer()

@@ -177,8 +177,7 @@ public class RegesterUserScreen : MonoBehaviour
 	// Converting firstChar to Captial
 	private string FirstCharToUpper(string input)
 	{
-		string str = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
-		return str;
+		return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
 	}
 	// On Clicked Continue 
 	public  void ContinueGame()

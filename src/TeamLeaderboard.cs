@@ -126,10 +126,6 @@ public class TeamLeaderboard : MonoBehaviour
         jsonString.AddField("team", team);
 
 
-        UTF8Encoding encoding = new UTF8Encoding();
-
-        Hashtable postHeader = new Hashtable();
-        postHeader.Add("Content-Type", "text/json");
         Debug.Log("jsonString--------register  : " + jsonString.ToString());
 
         // Passing body bytes to WWW makes the request a POST.
