@@ -21,7 +21,7 @@ public class RotateHand : MonoBehaviour
             Debug.Log("*********************111111********************");
             Destroy(_col.gameObject);
             PlayerController._obj.TEMP_SCORE = 0;
-            PlayerController._obj.UpdateScore(0, 1);
+            PlayerController._obj.UpdateScore(0, _Players.BOWLER);
             SoundManagaer._obj.PlayBowledSound();
 
             StopAnimation();
