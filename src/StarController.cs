@@ -7,7 +7,7 @@ public class StarController : MonoBehaviour
     public int num_wickets;
     int stars_achieved;
 
-    int[] tempArray;
+    int[] starThresholds;
 
     public Sprite emptyStarSprite;
 
@@ -21,7 +21,7 @@ public class StarController : MonoBehaviour
         if (b_animatedStars)
             num_wickets = GameManager._obj.WICKETS_SELECTED;
 
-        tempArray = new int[5];
+        starThresholds = new int[5];
 
         stars_achieved = GetStarCount();
         // Child i is star i; stars past the count keep their object but all their Images get the
@@ -55,15 +55,15 @@ public class StarController : MonoBehaviour
         // so any nonzero score gives 5 stars.
         if (num_wickets == 1)
         {
-            tempArray = GameManager._obj.WICKET_STAR_1;
+            starThresholds = GameManager._obj.WICKET_STAR_1;
         }
         else if (num_wickets == 3)
         {
-            tempArray = GameManager._obj.WICKET_STAR_3;
+            starThresholds = GameManager._obj.WICKET_STAR_3;
         }
         else if (num_wickets == 5)
         {
-            tempArray = GameManager._obj.WICKET_STAR_5;
+            starThresholds = GameManager._obj.WICKET_STAR_5;
         }
 
         // Thresholds are checked in order and the highest one reached wins. With thresholds 10,
@@ -73,7 +73,7 @@ public class StarController : MonoBehaviour
 
         for (int i = 0; i < 5; i++)
         {
-            if (scorePlayed >= tempArray[i])
+            if (scorePlayed >= starThresholds[i])
             {
                 numberOfStars = i + 1;
             }
